@@ -1,0 +1,9 @@
+public class Chest : LootItem
+{
+    public int maxCapacitySize;
+
+    public void SelfDistruction()
+    {
+        Destroy(gameObject);
+    }
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class InventoryHotPanel : Inventory
+{
+    public static InventoryHotPanel Instance => FindObjectOfType<InventoryHotPanel>();
+}
