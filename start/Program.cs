@@ -148,7 +148,7 @@ public static class Program
             {
                 values = parameters.Select((p, i) => i < given.Length ? Parse(given[i], p.ParameterType) : p.DefaultValue).ToArray();
             }
-            catch (Exception)
+            catch
             {
                 continue;
             }
@@ -180,7 +180,7 @@ public static class Program
         Console.WriteLine($"backpack: {Items(InventoryBackpack.Instance)} ({data.InventorySize}/{data.InventoryMaxSize} slots)");
         if (BoxPack.Instance.itemsDictionary.Count > 0) Console.WriteLine("chest: " + Items(BoxPack.Instance));
         Console.WriteLine(FormattableString.Invariant(
-            $"health {data.healthCurrent}/{data.healthMax}, energy {data.energyCurrent:0.#}/{data.energyMax} (ceiling {data.maxEnergyCurrent:0.#}), warmth {data.warmcurrent}/{data.warmMax}, level {data.playerLVL} xp {data.playerXP}, scores {data.scores}, {data.gameState} x{Time.timeScale}"));
+            $"health {data.healthCurrent}/{data.healthMax}, energy {data.energyCurrent:0.#}/{data.energyMax} (ceiling {data.maxEnergyCurrent:0.#}), warmth {data.warmcurrent}/{data.warmMax}, level {data.playerLVL} xp {data.playerXP}, scores {data.scores}, in hand {GameController.Instance.weaponController.weaponInHand}, {data.gameState} x{Time.timeScale}"));
         Console.WriteLine("shown: " + string.Join(", ", screens.Where(s => Named(s).activeSelf)));
     }
 

@@ -27,10 +27,12 @@ public class LootTests : GameTest
         var tree = Tree;
         (tree.loot[0].chance, tree.loot[1].chance) = (100, 0);
         game.ProcessLoot(tree.GetComponent<Collider>(), true);
+        var start = Time.realtimeSinceStartup;
         Program.Press("WantToLootTheItem");
         Engine.Frame();
         Assert.Equal(0.01f, Time.timeScale);
         Program.RunFrames();
+        Assert.InRange(Time.realtimeSinceStartup - start, 1.5f, 2.5f);
         Assert.Equal((1f, 5, 0), (Time.timeScale, game.playerData.scores, tree.money));
         Assert.Equal((3, 0, 0), (Count(ItemType.Wood), Count(ItemType.Stone), tree.loot.Count));
         Assert.False(game.btnLoot.activeSelf);
