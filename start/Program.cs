@@ -117,7 +117,7 @@ public static class Program
         }
     }
 
-    private static GameObject Named(string name) =>
+    public static GameObject Named(string name) =>
         Engine.objects.FirstOrDefault(o => string.Equals(o.name, name, StringComparison.OrdinalIgnoreCase));
 
     public static void RunFrames()

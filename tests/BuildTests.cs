@@ -6,7 +6,7 @@ public class BuildTests : GameTest
     [Fact]
     public void CraftingAddsTheResultBeforeSpendingTheIngredients()
     {
-        var recipe = Named("CampfireRecipe").GetComponent<CraftingRecipe>();
+        var recipe = Program.Named("CampfireRecipe").GetComponent<CraftingRecipe>();
         game.LootTheItem(ItemType.Wood, 3);
         game.LootTheItem(ItemType.Stone, 1);
         game.playerData.InventoryMaxSize = 3;
@@ -49,7 +49,7 @@ public class BuildTests : GameTest
     {
         game.LootTheItem(ItemType.Wood, 3);
         Assert.Null(RecipesWindow.Instance);
-        Assert.Empty(Named("RecipeDetails").GetComponent<RecipeDetails>().counts);
+        Assert.Empty(Program.Named("RecipeDetails").GetComponent<RecipeDetails>().counts);
 
         Program.Press("RecipesWindow.SetActive True");
         Program.Press("RecipeDetails.SetActive True");

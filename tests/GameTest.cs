@@ -23,8 +23,6 @@ public abstract class GameTest
     protected static int Count(ItemType type) =>
         InventoryBackpack.Instance.itemsDictionary.TryGetValue(type, out var item) ? item.count : 0;
 
-    protected static GameObject Named(string name) => Engine.objects.Find(o => o.name == name);
-
     // Quits (the game saves) and starts again.
     protected void Restart()
     {

@@ -4,7 +4,7 @@ using Xunit;
 
 public class LootTests : GameTest
 {
-    private LootItem Tree => Named("Tree").GetComponent<LootItem>();
+    private LootItem Tree => Program.Named("Tree").GetComponent<LootItem>();
 
     [Fact]
     public void LootInRangeShowsTheButton()
@@ -69,7 +69,7 @@ public class LootTests : GameTest
     [Fact]
     public void AChestOpensPausedAndTakesBackWhatIsLeft()
     {
-        var chest = Named("Chest").GetComponent<Chest>();
+        var chest = Program.Named("Chest").GetComponent<Chest>();
         game.LootTheItem(ItemType.Wood, 2);
         game.ProcessLoot(chest.GetComponent<Collider>(), true);
         game.LootTheItem();
