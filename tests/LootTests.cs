@@ -11,6 +11,8 @@ public class LootTests : GameTest
     {
         var tree = Tree.GetComponent<Collider>();
         Program.Press("ProcessLoot Tree True");
+        Program.Press("ProcessLoot Chest True");
+        Program.Press("ProcessLoot Chest False");
         Assert.Equal(new[] {tree}, game.lootsInRange);
         Assert.True(game.btnLoot.activeSelf);
         game.ProcessLoot(tree, false);

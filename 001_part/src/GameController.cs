@@ -289,6 +289,10 @@ public class GameController : MonoBehaviour
             if (lootsInRange.Contains(other))
                 lootsInRange.Remove(other);
         }
+
+        // The button stays while another lootable object is still in range.
+        if (lootsInRange.Any(l => l != null && (!l.GetComponent<LootItem>() || l.GetComponent<LootItem>().loot.Count > 0)))
+            btnLoot.SetActive(true);
     }
 
     public void WantToLootTheItem()
@@ -768,6 +772,7 @@ public class GameController : MonoBehaviour
 
     public void SetPause(bool on)
     {
+        var wasPaused = playerData.gameState == GameState.Pause;
         if (on)
         {
             Time.timeScale = 0;
@@ -776,9 +781,9 @@ public class GameController : MonoBehaviour
 
             soundMenu.Play();//pause
             soundMain.Pause();//bg sound
-            // Step volume is cut to a tenth on pause and multiplied by 10 on resume. Calls must
-            // alternate, since two pauses in a row scale the volume down twice.
-            soundStep.volume *= 0.1f;//foot step
+            // Step volume is cut to a tenth on pause and multiplied by 10 on resume, each only
+            // when the state changes.
+            if (!wasPaused) soundStep.volume *= 0.1f;//foot step
         }
         else
         {
@@ -788,7 +793,7 @@ public class GameController : MonoBehaviour
             
             soundMenu.Pause();
             soundMain.Play();
-            soundStep.volume *= 10.0f;
+            if (wasPaused) soundStep.volume *= 10.0f;
         }
     }
 
@@ -808,7 +813,10 @@ public class GameController : MonoBehaviour
             texture.LoadImage(fileData);
         }
         else
+        {
+            Destroy(texture);
             texture = null;
+        }
 
         return texture;
     }
