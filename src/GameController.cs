@@ -312,15 +312,15 @@ public class GameController : MonoBehaviour
         var arrowTransform = cooldownArrow.GetComponent<RectTransform>();
         // Twenty ticks per second of work time: a pickCooldown of 1.5 gives 30 ticks of 0.05 s
         // each. A workTime under 0.05 gives zero ticks, and onEnd runs at once.
-        var ITER_COUNT = Mathf.FloorToInt(20 * workTime);
+        var tickCount = Mathf.FloorToInt(20 * workTime);
         {
-            var tick = workTime / ITER_COUNT;
-            for (var i = 0; i < ITER_COUNT; i++)
+            var tick = workTime / tickCount;
+            for (var i = 0; i < tickCount; i++)
             {
                 yield return StartCoroutine(CoroutineUtil.WaitForRealSeconds(tick));
                 // The last angle is -(N-1)*360/N, so the arrow stops one tick short of a full turn
                 // before the dial hides.
-                arrowTransform.rotation = Quaternion.Euler(0, 0, -i * 360f / ITER_COUNT);
+                arrowTransform.rotation = Quaternion.Euler(0, 0, -i * 360f / tickCount);
             }
         }
 
@@ -342,8 +342,7 @@ public class GameController : MonoBehaviour
         {
             var loot = lootsInRange.Where(l => l != null).FirstOrDefault();
 
-            LootItem lootItem;
-            lootItem = loot.GetComponent<LootItem>();
+            var lootItem = loot.GetComponent<LootItem>();
 
             //get money
             if (lootItem != null)
@@ -383,11 +382,11 @@ public class GameController : MonoBehaviour
                         // The amount starts at minCount, and each unit above it up to maxCount is
                         // added with a chance% probability. With min 1, max 3 and chance 50, the
                         // result is 1 to 3, and 2 is the most likely.
-                        var chanceToLoot = l.minCount;
+                        var lootCount = l.minCount;
                         for (var j = l.minCount + 1; j <= l.maxCount; j++)
                             if (UnityEngine.Random.Range(0, 100) < l.chance)
-                                chanceToLoot++;
-                        LootTheItem(l.item, chanceToLoot);
+                                lootCount++;
+                        LootTheItem(l.item, lootCount);
                         lootItem.TakeItem(index);
                         LANRIDORFlurry.Instance.pSetEventKeyVal("Harvest Item", l.item.ToString());
                     }

@@ -11,7 +11,7 @@ public partial class demoParticleControl : MonoBehaviour {
     }
     
     public virtual void Update () {
-        if (shootsTarget == true) {
+        if (shootsTarget) {
             Vector3 position = this.transform.position;
             // At 60 fps the default 12 advances 0.2 units per frame.
             position.z = this.transform.position.z + shootSpeed * Time.deltaTime;

@@ -8,7 +8,7 @@ public partial class particleTrailRotation : MonoBehaviour {
 
     public virtual void Update () {
         // Degrees per second per axis; when local is false, it spins around world axes instead.
-        if (local == true) transform.Rotate(rotationSpeed * Time.deltaTime);
+        if (local) transform.Rotate(rotationSpeed * Time.deltaTime);
         else transform.Rotate(rotationSpeed * Time.deltaTime, Space.World);
     }
 }
